@@ -1,0 +1,203 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using System.Windows.Forms;
+using _1ncoder;
+using Xunit;
+
+namespace VideoEncoder.Tests
+{
+    /// <summary>
+    /// Each job as the program runs it, on media made with ffmpeg, through the tools in tools/.
+    /// </summary>
+    public class JobTests
+    {
+        private static readonly string MediaFolder = Path.Combine(Path.GetTempPath(), "encoder-tests-" + Guid.NewGuid().ToString("N"));
+
+        private static string Run(string tool, string arguments)
+        {
+            ProcessStartInfo psi = new ProcessStartInfo(tool, arguments) { UseShellExecute = false, RedirectStandardOutput = true };
+            using (Process p = Process.Start(psi))
+            {
+                string output = p.StandardOutput.ReadToEnd().Trim();
+                p.WaitForExit();
+                Assert.Equal(0, p.ExitCode);
+                return output;
+            }
+        }
+
+        /// <summary>
+        /// Makes a file with ffmpeg in a folder of its own and returns its path.
+        /// </summary>
+        private static string Make(string name, string ffmpegArguments)
+        {
+            string folder = Path.Combine(MediaFolder, Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(folder);
+            string path = Path.Combine(folder, name);
+            Run("ffmpeg", "-nostdin -v error " + ffmpegArguments + " \"" + path + "\"");
+            return path;
+        }
+
+        private static string Probe(string path, string entries)
+        {
+            return Run("ffprobe", "-v error -count_packets -select_streams v:0 -show_entries " + entries + " -of csv=p=0 \"" + path + "\"");
+        }
+
+        private static void WaitFor(Func<bool> condition, int seconds = 120)
+        {
+            DateTime end = DateTime.Now.AddSeconds(seconds);
+            while (!condition())
+            {
+                Assert.True(DateTime.Now < end, "timed out");
+                Application.DoEvents();
+                Thread.Sleep(50);
+            }
+        }
+
+        private static Encoder Encode(string path, CodingSetting setting, Action whileRunning = null)
+        {
+            ProcessDescription pd = new ProcessDescription();
+            pd.Init(path, setting);
+            Encoder encoder = new Encoder();
+            bool finished = false;
+            encoder.EncodingFinished += (sender, e) => finished = true;
+            encoder.Start(pd);
+            if (whileRunning != null)
+                whileRunning();
+            WaitFor(() => finished);
+            Assert.Equal(ProcessState.Finished, pd.State);
+            return encoder;
+        }
+
+        private static string Clip(string name)
+        {
+            return Make(name, "-f lavfi -i testsrc=size=64x48:rate=25 -frames:v 10 -c:v mjpeg");
+        }
+
+        private static string StatusOf(Control row)
+        {
+            return row.Controls["labelStatus"].Text;
+        }
+
+        [Fact]
+        public void TheWindowBeginsTheLogAndSavesItOnClose()
+        {
+            using (MainForm form = new MainForm())
+            {
+                form.Show();
+                form.Close();
+            }
+
+            string log = File.ReadAllText(Paths.LogFile);
+            Assert.Contains(DateTime.Now.ToLongDateString(), log);
+        }
+
+        [Fact]
+        public void FilesEncodeOneAtATimeInTheOrderAddedBesideTheSource()
+        {
+            string clip = Clip("clip.avi");
+            using (MainForm form = new MainForm())
+            {
+                form.Show();
+                form.AddFiles(new[] { clip, clip, clip });
+                Control[] rows = form.Controls["flowLayoutPanelQueue"].Controls.Cast<Control>().ToArray();
+                Assert.Equal(new[] { "clip.avi", "clip.avi", "clip.avi" }, rows.Select(r => ((ProcessControl)r).Title));
+                Assert.Equal(new[] { "Encoding", "Waiting", "Waiting" }, rows.Select(StatusOf));
+
+                // A waiting row that is cancelled is skipped.
+                ((Button)rows[2].Controls["buttonCancel"]).PerformClick();
+                WaitFor(() => StatusOf(rows[1]).StartsWith("Finished"));
+
+                Assert.Equal(new[] { "Finished: clip.mp4", "Finished: clip (1).mp4", "Cancelled" }, rows.Select(StatusOf));
+            }
+            string folder = Path.GetDirectoryName(clip);
+            Assert.Equal(new[] { "clip (1).mp4", "clip.avi", "clip.mp4" }, Directory.GetFiles(folder).Select(Path.GetFileName).OrderBy(f => f, StringComparer.Ordinal));
+            Assert.Equal("10", Probe(Path.Combine(folder, "clip (1).mp4"), "stream=nb_read_packets"));
+            Assert.Contains("x264 [info]: profile High", File.ReadAllText(Paths.LogFile));
+        }
+
+        [Fact]
+        public void ProgressComesFromTheX264ProgressLines()
+        {
+            Encoder encoder = Encode(Clip("clip.avi"), CodingSetting.GetSettindFast(null));
+
+            Assert.Matches(@"^\d+(\.\d+)?% \d+:\d\d:\d\d\s*$", encoder.GetTime());
+            double done = 1 - encoder.GetPercentage();
+            Assert.InRange(done, 0.0, 1.0);
+        }
+
+        [Fact]
+        public void CancelKillsTheToolAndRemovesTheTempFiles()
+        {
+            string clip = Make("big.avi", "-f lavfi -i testsrc2=size=1280x720:rate=25 -frames:v 300 -c:v mjpeg");
+            ProcessDescription pd = new ProcessDescription();
+            pd.Init(clip, CodingSetting.GetSettindHigh(clip));
+            Encoder encoder = new Encoder();
+            bool finished = false;
+            encoder.EncodingFinished += (sender, e) => finished = true;
+            encoder.Start(pd);
+            WaitFor(() => encoder.GetTime() != null);
+
+            encoder.Cancel();
+
+            Assert.Equal(ProcessState.Cancelled, pd.State);
+            WaitFor(() => Process.GetProcessesByName("x264").Length == 0, 10);
+            Assert.Empty(Directory.GetFiles(Path.GetDirectoryName(Paths.AvsScript)));
+            Thread.Sleep(500);
+            Assert.False(finished);
+            Assert.Equal(new[] { clip }, Directory.GetFiles(Path.GetDirectoryName(clip)));
+        }
+
+        [Fact]
+        public void AnImageSequenceIsEncodedWithTheDialogsRangeAndFrameRate()
+        {
+            string pattern = Make("shot_%04d.png", "-f lavfi -i testsrc=size=64x48:rate=25 -frames:v 12");
+            string picked = Path.Combine(Path.GetDirectoryName(pattern), "shot_0007.png");
+            Encode(picked, CodingSetting.GetSettindFast(picked), () =>
+            {
+                FPSDialog dialog = null;
+                WaitFor(() => (dialog = Application.OpenForms.OfType<FPSDialog>().FirstOrDefault()) != null);
+                dialog.Invoke(new Action(() =>
+                {
+                    Assert.Equal(1, dialog.From);
+                    Assert.Equal(12, dialog.To);
+                    ((NumericUpDown)dialog.Controls["numericUpDownFrom"]).Value = 3;
+                    ((NumericUpDown)dialog.Controls["numericUpDownTo"]).Value = 8;
+                    dialog.Controls["textBoxFps"].Text = "10";
+                    ((Button)dialog.Controls["buttonOK"]).PerformClick();
+                }));
+            });
+
+            string mp4 = Path.ChangeExtension(picked, ".mp4");
+            Assert.Equal("10/1,6", Probe(mp4, "stream=r_frame_rate,nb_read_packets"));
+        }
+
+        [Fact]
+        public void ASourceWithAudioGoesThroughTheAudioBatchFile()
+        {
+            string clip = Make("sound.avi", "-f lavfi -i testsrc=size=64x48:rate=25 -f lavfi -i sine -frames:v 10 -t 0.4 -c:v mjpeg -c:a pcm_s16le");
+
+            Encode(clip, CodingSetting.GetSettindFast(clip));
+
+            // Mono starts no .bat file, so the audio encode ends in a logged error and no MP4.
+            Assert.Contains("mus.bat", File.ReadAllText(Paths.LogFile));
+            Assert.Equal(new[] { clip }, Directory.GetFiles(Path.GetDirectoryName(clip)));
+        }
+
+        [Fact]
+        public void ALogOverFiveMiBIsStartedAfresh()
+        {
+            File.WriteAllText(Paths.LogFile, new string('x', 5242881));
+
+            Logger.BeginLog();
+            Logger.Add("after the start");
+            Logger.SaveLog();
+
+            string log = File.ReadAllText(Paths.LogFile);
+            Assert.DoesNotContain("xxx", log);
+            Assert.Contains("after the start", log);
+        }
+    }
+}
