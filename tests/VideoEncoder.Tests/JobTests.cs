@@ -12,9 +12,19 @@ namespace VideoEncoder.Tests
     /// <summary>
     /// Each job as the program runs it, on media made with ffmpeg, through the tools in tools/.
     /// </summary>
-    public class JobTests
+    public class JobTests : IDisposable
     {
-        private static readonly string MediaFolder = Path.Combine(Path.GetTempPath(), "encoder-tests-" + Guid.NewGuid().ToString("N"));
+        private readonly string folder = Path.Combine(Path.GetTempPath(), "encoder-tests-" + Guid.NewGuid().ToString("N"));
+
+        public JobTests()
+        {
+            Directory.CreateDirectory(this.folder);
+        }
+
+        public void Dispose()
+        {
+            Directory.Delete(this.folder, true);
+        }
 
         private static string Run(string tool, string arguments)
         {
@@ -29,13 +39,11 @@ namespace VideoEncoder.Tests
         }
 
         /// <summary>
-        /// Makes a file with ffmpeg in a folder of its own and returns its path.
+        /// Makes a file with ffmpeg in this test's folder and returns its path.
         /// </summary>
-        private static string Make(string name, string ffmpegArguments)
+        private string Make(string name, string ffmpegArguments)
         {
-            string folder = Path.Combine(MediaFolder, Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(folder);
-            string path = Path.Combine(folder, name);
+            string path = Path.Combine(this.folder, name);
             Run("ffmpeg", "-nostdin -v error " + ffmpegArguments + " \"" + path + "\"");
             return path;
         }
@@ -71,9 +79,9 @@ namespace VideoEncoder.Tests
             return encoder;
         }
 
-        private static string Clip(string name)
+        private string Clip(string name)
         {
-            return Make(name, "-f lavfi -i testsrc=size=64x48:rate=25 -frames:v 10 -c:v mjpeg");
+            return Make(name, "-f lavfi -i testsrc=size=64x48:rate=25 -frames:v 10 -c:v mpeg4");
         }
 
         private static string StatusOf(Control row)
@@ -112,9 +120,8 @@ namespace VideoEncoder.Tests
 
                 Assert.Equal(new[] { "Finished: clip.mp4", "Finished: clip (1).mp4", "Cancelled" }, rows.Select(StatusOf));
             }
-            string folder = Path.GetDirectoryName(clip);
-            Assert.Equal(new[] { "clip (1).mp4", "clip.avi", "clip.mp4" }, Directory.GetFiles(folder).Select(Path.GetFileName).OrderBy(f => f, StringComparer.Ordinal));
-            Assert.Equal("10", Probe(Path.Combine(folder, "clip (1).mp4"), "stream=nb_read_packets"));
+            Assert.Equal(new[] { "clip (1).mp4", "clip.avi", "clip.mp4" }, Directory.GetFiles(this.folder).Select(Path.GetFileName).OrderBy(f => f, StringComparer.Ordinal));
+            Assert.Equal("10", Probe(Path.Combine(this.folder, "clip (1).mp4"), "stream=nb_read_packets"));
             Assert.Contains("x264 [info]: profile High", File.ReadAllText(Paths.LogFile));
         }
 
@@ -131,7 +138,7 @@ namespace VideoEncoder.Tests
         [Fact]
         public void CancelKillsTheToolAndRemovesTheTempFiles()
         {
-            string clip = Make("big.avi", "-f lavfi -i testsrc2=size=1280x720:rate=25 -frames:v 300 -c:v mjpeg");
+            string clip = Make("big.avi", "-f lavfi -i testsrc2=size=1280x720:rate=25 -frames:v 300 -c:v mpeg4");
             ProcessDescription pd = new ProcessDescription();
             pd.Init(clip, CodingSetting.GetSettindHigh(clip));
             Encoder encoder = new Encoder();
@@ -147,14 +154,14 @@ namespace VideoEncoder.Tests
             Assert.Empty(Directory.GetFiles(Path.GetDirectoryName(Paths.AvsScript)));
             Thread.Sleep(500);
             Assert.False(finished);
-            Assert.Equal(new[] { clip }, Directory.GetFiles(Path.GetDirectoryName(clip)));
+            Assert.Equal(new[] { clip }, Directory.GetFiles(this.folder));
         }
 
         [Fact]
         public void AnImageSequenceIsEncodedWithTheDialogsRangeAndFrameRate()
         {
             string pattern = Make("shot_%04d.png", "-f lavfi -i testsrc=size=64x48:rate=25 -frames:v 12");
-            string picked = Path.Combine(Path.GetDirectoryName(pattern), "shot_0007.png");
+            string picked = Path.Combine(this.folder, "shot_0007.png");
             Encode(picked, CodingSetting.GetSettindFast(picked), () =>
             {
                 FPSDialog dialog = null;
@@ -177,13 +184,13 @@ namespace VideoEncoder.Tests
         [Fact]
         public void ASourceWithAudioGoesThroughTheAudioBatchFile()
         {
-            string clip = Make("sound.avi", "-f lavfi -i testsrc=size=64x48:rate=25 -f lavfi -i sine -frames:v 10 -t 0.4 -c:v mjpeg -c:a pcm_s16le");
+            string clip = Make("sound.avi", "-f lavfi -i testsrc=size=64x48:rate=25 -f lavfi -i sine -frames:v 10 -t 0.4 -c:v mpeg4 -c:a pcm_s16le");
 
             Encode(clip, CodingSetting.GetSettindFast(clip));
 
             // Mono starts no .bat file, so the audio encode ends in a logged error and no MP4.
             Assert.Contains("mus.bat", File.ReadAllText(Paths.LogFile));
-            Assert.Equal(new[] { clip }, Directory.GetFiles(Path.GetDirectoryName(clip)));
+            Assert.Equal(new[] { clip }, Directory.GetFiles(this.folder));
         }
 
         [Fact]
