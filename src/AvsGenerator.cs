@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Linq;
 using System.Text;
 
@@ -81,7 +82,6 @@ namespace _1ncoder
                 // dialog.
                 case VideoType.Format.Png:
                     script.Append(GenerateAvsForImageSequense(pd));
-                    script.Append(AudRate);
 					script.Append(hasaudio);
                     script.Append(Yv12Convert);
                     script.Append(ReturnVideo);
@@ -135,8 +135,8 @@ namespace _1ncoder
             return res;
         }
         /// <summary>
-        /// Builds an ImageSource call over every file in the folder that shares the name prefix,
-        /// ending in a number.
+        /// Builds an ImageSource call over the files in the folder named by the prefix and a number,
+        /// with the picked file's extension.
         /// </summary>
         static string GenerateAvsForImageSequense(ProcessDescription pd)
         {
@@ -151,7 +151,7 @@ namespace _1ncoder
             string[] files = new string[0];
             if (dir != null)
             {
-                files = System.IO.Directory.GetFiles(dir, commonPattern + "*");
+                files = System.IO.Directory.GetFiles(dir, commonPattern + "*" + ext);
             }
 
             bool zeros = false;
@@ -162,9 +162,11 @@ namespace _1ncoder
             
             foreach (string file in files)
             {
-                numbers = GetEndedNumbers(System.IO.Path.GetFileNameWithoutExtension(file));
+                string name = System.IO.Path.GetFileNameWithoutExtension(file);
+                numbers = GetEndedNumbers(name);
                 int n;
-                if (Int32.TryParse(numbers, out n))
+                // A frame's name is the prefix and its number with nothing between them.
+                if (name.Length == commonPattern.Length + numbers.Length && Int32.TryParse(numbers, out n))
                 {
                     // The first number with a leading zero sets a fixed-width pattern; "0042"
                     // gives count 4 and "%04d".
@@ -186,9 +188,9 @@ namespace _1ncoder
             max = win.To;
             directory = win.dir;
             double d;
-            // Tries both '.' and ',' decimal separators for the culture; d falls back to 24.0 if
-            // both fail.
-            if (!Double.TryParse(fps, out d) && !Double.TryParse(fps.Replace('.', ','), out d))
+            // Takes '.' or ',' as the decimal separator whatever the culture; d falls back to 24.0
+            // if the text is no number.
+            if (!Double.TryParse(fps.Replace(',', '.'), NumberStyles.Float, CultureInfo.InvariantCulture, out d))
             {
                 d = 24.0;
             }
@@ -205,19 +207,20 @@ namespace _1ncoder
             string channel = "";
             // Loads RGB32 so the alpha channel survives into the Layer step below.
             if (hasAlphaChannel) channel = ", pixel_type = \"rgb32\"";
+            string rate = d.ToString(CultureInfo.InvariantCulture);
             if (zeros)
             {
-                 // Uses the scanned folder, not the dialog's, and writes fps as typed rather than
-                 // d.
                  result.AppendFormat("v = ImageSource(\"{0}{1}%0{2}d{6}\", {3}, {4}, {5}{8}){7}\n",
-                                     dir + System.IO.Path.DirectorySeparatorChar, commonPattern, count, min, max, fps, ext, verticalFlip, channel);
+                                     directory + System.IO.Path.DirectorySeparatorChar, commonPattern, count, min, max, rate, ext, verticalFlip, channel);
             }
             else
             {
                  result.AppendFormat("v = ImageSource(\"{0}{1}%d{5}\", {2}, {3}, {4}{7}){6}\n",
-                                     dir + System.IO.Path.DirectorySeparatorChar, commonPattern, min, max, fps, ext, verticalFlip, channel);
+                                     directory + System.IO.Path.DirectorySeparatorChar, commonPattern, min, max, rate, ext, verticalFlip, channel);
             }
-            if (hasAlphaChannel)
+            // Premultiplied colour is already laid over black, so only straight alpha goes through
+            // Layer.
+            if (hasAlphaChannel && !premultipleAlphaChannel)
             {
                 // Lays the alpha image over black so transparent areas come out black.
                 result.AppendLine("b = BlankClip(v, color=$000000)");
@@ -229,6 +232,8 @@ namespace _1ncoder
                 result.AppendLine("v = audiodub(v,wavsource(" + Paths.Wrap(FPSDialog.Audio) + "))");
             }
 
+            // The audio rate is capped before the resize, as in the other branches, so g keeps it.
+            result.Append(AudRate);
             // Same rounding as resample but with the typed width, capped at the source width.
             result.AppendLine("W=" + width + "\r\n" +
                "W=(W>v.Width)?v.Width:W\r\n" +
@@ -241,13 +246,12 @@ namespace _1ncoder
         }
 
         /// <summary>
-        /// Returns the trailing digits, or "" when there are none; an empty input throws in
-        /// Char.IsDigit.
+        /// Returns the trailing digits, or "" when there are none or the input is empty.
         /// </summary>
         static string GetEndedNumbers(string input)
         {
             int start = input.Length;
-            while (true)
+            while (start > 0)
             {
                 if (!Char.IsDigit(input, start - 1)) break;
                 start--;

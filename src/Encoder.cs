@@ -48,6 +48,7 @@ namespace _1ncoder
                     if (tool != null && !tool.HasExited)
                     {
                         tool.Kill();
+                        tool.Dispose();
                         tool = null;
                     }
                 }
@@ -112,14 +113,17 @@ namespace _1ncoder
                 {
                     MuxingVideo();
                 }
+                processDescription.State = ProcessState.Finished;
             }
             catch (Exception e)
             {
                 Logger.Add(e.Message);
+                // A cancel aborts this thread and sets the state itself.
+                if (!(e is ThreadAbortException))
+                    processDescription.State = ProcessState.Failed;
             }
             Logger.SaveLog();
             Paths.RemoveTempFiles();
-            processDescription.State = ProcessState.Finished;
             if (EncodingFinished != null)
                 EncodingFinished(this, new EventArgs());
         }
@@ -237,6 +241,7 @@ namespace _1ncoder
             tool.WaitForExit();
             lock (this)
             {
+                tool.Dispose();
                 tool = null;
             }
         }

@@ -7,6 +7,8 @@ namespace _1ncoder
     class Logger
     {
         private static StringBuilder logBuilder = new StringBuilder();
+        // A fixed lock object, since SaveLog replaces logBuilder.
+        private static readonly object logLock = new object();
 
         public static void BeginLog()
         {
@@ -27,7 +29,7 @@ namespace _1ncoder
 
         public static void Add(string message)
         {
-            lock (logBuilder)
+            lock (logLock)
             {
                 logBuilder.AppendLine(message);
             }
@@ -39,7 +41,7 @@ namespace _1ncoder
             {
                 // The lock makes appending and the swap to a new builder one step, so no line
                 // added meanwhile is lost or written twice.
-                lock (logBuilder)
+                lock (logLock)
                 {
                     File.AppendAllText(Paths.LogFile, logBuilder.ToString(), Encoding.UTF8);
                     logBuilder = new StringBuilder();

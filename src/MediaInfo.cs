@@ -1,4 +1,5 @@
 using System.Diagnostics;
+using System.Globalization;
 
 namespace _1ncoder
 {
@@ -25,7 +26,9 @@ namespace _1ncoder
             // pipe.
             string frameRateString = p.StandardOutput.ReadToEnd().Trim();
             p.WaitForExit();
-            
+            p.StandardOutput.Dispose();
+            p.Dispose();
+
             return frameRateString;
         }
 
@@ -33,9 +36,9 @@ namespace _1ncoder
         {
             double d;
 
-            // The first parse uses the current culture; on a comma-decimal culture "23.976" fails
-            // and is retried as "23,976".
-            if (!double.TryParse(str, out d))
+            // The tools write '.' decimals, so the first parse reads them whatever the culture;
+            // text that fails is retried in the current culture with ',' for '.'.
+            if (!double.TryParse(str, NumberStyles.Float, CultureInfo.InvariantCulture, out d))
             {
                 if (!double.TryParse(str.Replace('.', ','), out d))
                 {

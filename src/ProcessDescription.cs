@@ -22,5 +22,5 @@ namespace _1ncoder
         }
     }
 
-    public enum ProcessState { InProcess, Finished, Waiting, Cancelled }
+    public enum ProcessState { InProcess, Finished, Waiting, Cancelled, Failed }
 }

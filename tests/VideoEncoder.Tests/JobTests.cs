@@ -64,7 +64,7 @@ namespace VideoEncoder.Tests
             }
         }
 
-        private static Encoder Encode(string path, CodingSetting setting, Action whileRunning = null)
+        private static Encoder Encode(string path, CodingSetting setting, Action whileRunning = null, ProcessState state = ProcessState.Finished)
         {
             ProcessDescription pd = new ProcessDescription();
             pd.Init(path, setting);
@@ -75,7 +75,7 @@ namespace VideoEncoder.Tests
             if (whileRunning != null)
                 whileRunning();
             WaitFor(() => finished);
-            Assert.Equal(ProcessState.Finished, pd.State);
+            Assert.Equal(state, pd.State);
             return encoder;
         }
 
@@ -157,28 +157,55 @@ namespace VideoEncoder.Tests
             Assert.Equal(new[] { clip }, Directory.GetFiles(this.folder));
         }
 
-        [Fact]
-        public void AnImageSequenceIsEncodedWithTheDialogsRangeAndFrameRate()
+        /// <summary>
+        /// Encodes the image at picked, answering the sequence dialog on its own thread.
+        /// </summary>
+        private static void EncodeImages(string picked, Action<FPSDialog> answer)
         {
-            string pattern = Make("shot_%04d.png", "-f lavfi -i testsrc=size=64x48:rate=25 -frames:v 12");
-            string picked = Path.Combine(this.folder, "shot_0007.png");
             Encode(picked, CodingSetting.GetSettindFast(picked), () =>
             {
                 FPSDialog dialog = null;
                 WaitFor(() => (dialog = Application.OpenForms.OfType<FPSDialog>().FirstOrDefault()) != null);
-                dialog.Invoke(new Action(() =>
-                {
-                    Assert.Equal(1, dialog.From);
-                    Assert.Equal(12, dialog.To);
-                    ((NumericUpDown)dialog.Controls["numericUpDownFrom"]).Value = 3;
-                    ((NumericUpDown)dialog.Controls["numericUpDownTo"]).Value = 8;
-                    dialog.Controls["textBoxFps"].Text = "10";
-                    ((Button)dialog.Controls["buttonOK"]).PerformClick();
-                }));
+                dialog.Invoke(new Action(() => answer(dialog)));
+            });
+        }
+
+        [Fact]
+        public void AnImageSequenceIsEncodedWithTheDialogsRangeFolderAndFrameRate()
+        {
+            Make("shot_%04d.png", "-f lavfi -i testsrc=size=64x48:rate=25 -frames:v 12");
+            string copy = Directory.CreateDirectory(Path.Combine(this.folder, "copy")).FullName;
+            Make("copy/shot_%04d.png", "-f lavfi -i testsrc=size=32x24:rate=25 -frames:v 12");
+            string picked = Path.Combine(this.folder, "shot_0007.png");
+            EncodeImages(picked, dialog =>
+            {
+                Assert.Equal(1, dialog.From);
+                Assert.Equal(12, dialog.To);
+                ((NumericUpDown)dialog.Controls["numericUpDownFrom"]).Value = 3;
+                ((NumericUpDown)dialog.Controls["numericUpDownTo"]).Value = 8;
+                dialog.Controls["textBoxDir"].Text = copy;
+                dialog.Controls["textBoxFps"].Text = "12,5";
+                ((Button)dialog.Controls["buttonOK"]).PerformClick();
             });
 
             string mp4 = Path.ChangeExtension(picked, ".mp4");
-            Assert.Equal("10/1,6", Probe(mp4, "stream=r_frame_rate,nb_read_packets"));
+            Assert.Equal("32,25/2,6", Probe(mp4, "stream=width,r_frame_rate,nb_read_packets"));
+        }
+
+        [Fact]
+        public void OnlyTheSequencesOwnFramesSetItsRange()
+        {
+            Make("%04d.png", "-f lavfi -i testsrc=size=64x48:rate=25 -frames:v 10");
+            Make("0099.jpg", "-f lavfi -i testsrc=size=64x48 -frames:v 1");
+            File.WriteAllText(Path.Combine(this.folder, ".directory"), "");
+            string picked = Path.Combine(this.folder, "0001.png");
+            EncodeImages(picked, dialog =>
+            {
+                Assert.Equal(1, dialog.From);
+                Assert.Equal(10, dialog.To);
+                ((Button)dialog.Controls["buttonOK"]).PerformClick();
+            });
+            Assert.Equal("10", Probe(Path.ChangeExtension(picked, ".mp4"), "stream=nb_read_packets"));
         }
 
         [Fact]
@@ -186,9 +213,9 @@ namespace VideoEncoder.Tests
         {
             string clip = Make("sound.avi", "-f lavfi -i testsrc=size=64x48:rate=25 -f lavfi -i sine -frames:v 10 -t 0.4 -c:v mpeg4 -c:a pcm_s16le");
 
-            Encode(clip, CodingSetting.GetSettindFast(clip));
+            // Mono starts no .bat file, so the audio encode fails with a logged error and no MP4.
+            Encode(clip, CodingSetting.GetSettindFast(clip), null, ProcessState.Failed);
 
-            // Mono starts no .bat file, so the audio encode ends in a logged error and no MP4.
             Assert.Contains("mus.bat", File.ReadAllText(Paths.LogFile));
             Assert.Equal(new[] { clip }, Directory.GetFiles(this.folder));
         }
