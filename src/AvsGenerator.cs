@@ -251,12 +251,11 @@ namespace _1ncoder
         static string GetEndedNumbers(string input)
         {
             int start = input.Length;
+            // Stops at index 0 so an empty or all-digit name does not read before the start.
             while (start > 0)
             {
                 if (!Char.IsDigit(input, start - 1)) break;
                 start--;
-                // Stops at index 0 so an all-digit name does not read before the start.
-                if (start == 0) break;
             }
             return input.Substring(start, input.Length - start);          
         }        
