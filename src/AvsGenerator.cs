@@ -199,8 +199,8 @@ namespace _1ncoder
             {
                 verticalFlip = ".FlipVertical()";
             }
-            bool hasAlphaChannel = win.checkBox1.Checked;
-            bool premultipleAlphaChannel = win.checkBox2.Checked;
+            bool hasAlphaChannel = win.checkBoxAlpha.Checked;
+            bool premultipliedAlphaChannel = win.checkBoxPremultipliedAlpha.Checked;
             // The audio path is static on the dialog, so it carries over between sequences.
             bool hasSound = FPSDialog.Audio != null;
             StringBuilder result = new StringBuilder();
@@ -220,7 +220,7 @@ namespace _1ncoder
             }
             // Premultiplied colour is already laid over black, so only straight alpha goes through
             // Layer.
-            if (hasAlphaChannel && !premultipleAlphaChannel)
+            if (hasAlphaChannel && !premultipliedAlphaChannel)
             {
                 // Lays the alpha image over black so transparent areas come out black.
                 result.AppendLine("b = BlankClip(v, color=$000000)");

@@ -41,8 +41,8 @@ namespace _1ncoder
             this.labelAudio = new System.Windows.Forms.Label();
             this.textBoxAudio = new System.Windows.Forms.TextBox();
             this.checkBoxFlip = new System.Windows.Forms.CheckBox();
-            this.checkBox1 = new System.Windows.Forms.CheckBox();
-            this.checkBox2 = new System.Windows.Forms.CheckBox();
+            this.checkBoxAlpha = new System.Windows.Forms.CheckBox();
+            this.checkBoxPremultipliedAlpha = new System.Windows.Forms.CheckBox();
             this.buttonOK = new System.Windows.Forms.Button();
             ((System.ComponentModel.ISupportInitialize)(this.numericUpDownFrom)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.numericUpDownTo)).BeginInit();
@@ -166,25 +166,25 @@ namespace _1ncoder
             this.checkBoxFlip.Text = "Flip vertically";
             this.checkBoxFlip.UseVisualStyleBackColor = true;
             // 
-            // checkBox1
+            // checkBoxAlpha
             // 
-            this.checkBox1.AutoSize = true;
-            this.checkBox1.Location = new System.Drawing.Point(100, 203);
-            this.checkBox1.Name = "checkBox1";
-            this.checkBox1.Size = new System.Drawing.Size(102, 17);
-            this.checkBox1.TabIndex = 13;
-            this.checkBox1.Text = "Alpha channel";
-            this.checkBox1.UseVisualStyleBackColor = true;
+            this.checkBoxAlpha.AutoSize = true;
+            this.checkBoxAlpha.Location = new System.Drawing.Point(100, 203);
+            this.checkBoxAlpha.Name = "checkBoxAlpha";
+            this.checkBoxAlpha.Size = new System.Drawing.Size(102, 17);
+            this.checkBoxAlpha.TabIndex = 13;
+            this.checkBoxAlpha.Text = "Alpha channel";
+            this.checkBoxAlpha.UseVisualStyleBackColor = true;
             // 
-            // checkBox2
+            // checkBoxPremultipliedAlpha
             // 
-            this.checkBox2.AutoSize = true;
-            this.checkBox2.Location = new System.Drawing.Point(100, 226);
-            this.checkBox2.Name = "checkBox2";
-            this.checkBox2.Size = new System.Drawing.Size(138, 17);
-            this.checkBox2.TabIndex = 14;
-            this.checkBox2.Text = "Premultiplied alpha";
-            this.checkBox2.UseVisualStyleBackColor = true;
+            this.checkBoxPremultipliedAlpha.AutoSize = true;
+            this.checkBoxPremultipliedAlpha.Location = new System.Drawing.Point(100, 226);
+            this.checkBoxPremultipliedAlpha.Name = "checkBoxPremultipliedAlpha";
+            this.checkBoxPremultipliedAlpha.Size = new System.Drawing.Size(138, 17);
+            this.checkBoxPremultipliedAlpha.TabIndex = 14;
+            this.checkBoxPremultipliedAlpha.Text = "Premultiplied alpha";
+            this.checkBoxPremultipliedAlpha.UseVisualStyleBackColor = true;
             // 
             // buttonOK
             // 
@@ -216,8 +216,8 @@ namespace _1ncoder
             this.Controls.Add(this.labelAudio);
             this.Controls.Add(this.textBoxAudio);
             this.Controls.Add(this.checkBoxFlip);
-            this.Controls.Add(this.checkBox1);
-            this.Controls.Add(this.checkBox2);
+            this.Controls.Add(this.checkBoxAlpha);
+            this.Controls.Add(this.checkBoxPremultipliedAlpha);
             this.Controls.Add(this.buttonOK);
             this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;
             this.MaximizeBox = false;
@@ -247,8 +247,8 @@ namespace _1ncoder
         private System.Windows.Forms.Label labelAudio;
         private System.Windows.Forms.TextBox textBoxAudio;
         private System.Windows.Forms.CheckBox checkBoxFlip;
-        public System.Windows.Forms.CheckBox checkBox1;
-        public System.Windows.Forms.CheckBox checkBox2;
+        public System.Windows.Forms.CheckBox checkBoxAlpha;
+        public System.Windows.Forms.CheckBox checkBoxPremultipliedAlpha;
         private System.Windows.Forms.Button buttonOK;
     }
 }
