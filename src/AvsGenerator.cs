@@ -16,7 +16,7 @@ namespace _1ncoder
         /// keeps its rate.
         /// </summary>
         static string AudRate = "R=(v.AudioRate>48000)?48000:v.AudioRate \r\nv = v.ResampleAudio(R)\r\n";
-        const string WavSource2 = "v = wavsource({0})\r\n";
+        const string WavOnlySource = "v = wavsource({0})\r\n";
         static string AssumeFPS = "v = v.AssumeFPS({0})\r\nv\r\n";
         /// <summary>
         /// RGB sources of at least 1280x720 use the Rec709 matrix and smaller ones Rec601; non-RGB
@@ -33,7 +33,7 @@ namespace _1ncoder
         /// Ends with a bare "v" because the Wav script has no video steps and must return the clip
         /// itself.
         /// </summary>
-        static string hasaudio2 = "v = HasAudio(v) ? (WriteFileStart(v, \"audio.txt\", \"HasAudio(v)\")) : v\r\nv";
+        static string hasaudioAndReturn = "v = HasAudio(v) ? (WriteFileStart(v, \"audio.txt\", \"HasAudio(v)\")) : v\r\nv";
         /// <summary>
         /// Rounds width down to a multiple of 4 and height to a multiple of 2; for 1918x1080,
         /// W=1918, H=1080, giving 1916x1080.
@@ -89,9 +89,9 @@ namespace _1ncoder
 
                 // Audio only: no resize, colour conversion or frame-rate step.
                 case VideoType.Format.Wav:
-                    script.AppendFormat(WavSource2, Paths.Wrap(pd.FilePath));
+                    script.AppendFormat(WavOnlySource, Paths.Wrap(pd.FilePath));
                     script.Append(AudRate);
-					script.Append(hasaudio2);
+					script.Append(hasaudioAndReturn);
                     break;
             }
             string res =  script.ToString();
