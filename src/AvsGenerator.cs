@@ -94,8 +94,7 @@ namespace _1ncoder
 					script.Append(hasaudioAndReturn);
                     break;
             }
-            string res =  script.ToString();
-            return res;
+            return script.ToString();
         }
         
         /// <summary>

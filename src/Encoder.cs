@@ -90,9 +90,7 @@ namespace _1ncoder
                     }
                 }
 
-                var hasAudio = HasAudio();
-
-                if (hasAudio)
+                if (HasAudio())
                 {
                     CreateAAC();
 
@@ -169,14 +167,13 @@ namespace _1ncoder
 
             // The batch file takes the script and output paths as %~1 and %~2, and "cd.." makes
             // the encoders resolve from the folder above its own.
-            var fileName = Paths.MuS;
             string avs2PipeModPath = "avs2pipemod.exe";
             string neroAacPath = "neroAacEnc.exe";
             string readTags = @"-extwav=16bit ""%~1""";
             // -ignorelength is needed because audio arriving through a pipe carries no reliable
             // WAV length.
             string neroOptions = string.Format("-ignorelength {0} -if - -of \"%~2\"", processDescription.CodingSettings.NeroAAC);
-            var file = new StreamWriter(fileName);
+            var file = new StreamWriter(Paths.MuS);
             file.WriteLine(@"echo off & cd/d %~dp0 & cd..");
 
             file.WriteLine(string.Format("{0} {1} | {2} {3}", avs2PipeModPath, readTags, neroAacPath, neroOptions));
@@ -184,10 +181,7 @@ namespace _1ncoder
 
             #endregion
 
-            var avsFile = Paths.AvsScript;
-            var m4AFile = Paths.M4AFile;
-
-            StartToolProcess(Paths.MuS, string.Format(@"""{0}"" ""{1}""", avsFile, m4AFile), true);
+            StartToolProcess(Paths.MuS, string.Format(@"""{0}"" ""{1}""", Paths.AvsScript, Paths.M4AFile), true);
 
             FileInfo fi = new FileInfo(Paths.M4AFile);
             return fi.Exists && fi.Length > 0;

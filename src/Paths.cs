@@ -27,11 +27,11 @@ namespace _1ncoder
         }
         public static string M4AFile
         {
-            get { return string.Format(Application.StartupPath + @"\tools\temp\audio.m4a"); }
+            get { return Application.StartupPath + @"\tools\temp\audio.m4a"; }
         }
         public static string RawFile
         {
-            get { return string.Format(Application.StartupPath + @"\tools\temp\video.264"); }
+            get { return Application.StartupPath + @"\tools\temp\video.264"; }
         }
         public static string ToolAVS4x264
         {
